@@ -68,7 +68,7 @@ namespace slides
 
                 // The non-short-circuit & runs both checks, so both error messages appear when
                 // both arguments are bad.
-                bool proceed = CheckIfPPT(pptPath) & CheckIfDir((dirPath));
+                bool proceed = CheckIfPPT(pptPath) & CheckIfDir(dirPath);
                 if (proceed)
                 {
                     Console.WriteLine(pptPath);
